@@ -19,14 +19,14 @@ public class GameTests
     void Start(int selectedWeapon)
     {
         game = new Game(selectedWeapon);
-        game.Run(0.02f, false);
+        game.Run(Time.deltaTime, false);
         (rifle, pistol) = (game.weapons[0], game.weapons[1]);
     }
 
     void ShootUntil(int bulletsLoaded)
     {
         while (rifle.currentBullets > bulletsLoaded)
-            game.Run(0.02f, true);
+            game.Run(Time.deltaTime, true);
     }
 
     [Fact]
@@ -35,7 +35,7 @@ public class GameTests
         ShootUntil(26);
         Assert.Equal(0, killsManager.kills);
         ShootUntil(25);
-        game.Run(0.02f, false);
+        game.Run(Time.deltaTime, false);
         Assert.Equal("Kills 1", game.kills.text);
         output.GetStringBuilder().Clear();
         ShootUntil(24);
